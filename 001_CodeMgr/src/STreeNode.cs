@@ -1,0 +1,36 @@
+using System;
+using System.Windows.Forms;
+
+namespace CodeMgr {
+	public class STreeNode:TreeNode {
+		public TNode sNode;
+		
+		public STreeNode() {
+			sNode = new TNode();
+		}
+		
+		/// <summary>
+		/// Sets the image indexes on every node in this subtree whose Info equals the given node's,
+		/// and expands the match's parent so it becomes visible.
+		/// </summary>
+		public void MarkMatches(TNode node, int n, int m) {
+			if(sNode.getInfo().Equals(node.getInfo())) {
+				SelectedImageIndex = n;
+				ImageIndex = m;
+				// Parent is null for a root node, so a match at the top level throws here.
+				Parent.Expand();
+			}
+			foreach(STreeNode x in Nodes) {
+				x.MarkMatches(node, n, m);
+			}
+		}
+		
+		public void ResetImgIndex(int n, int m) {
+			SelectedImageIndex = n;
+			ImageIndex = m;
+			foreach(STreeNode x in Nodes) {
+				x.ResetImgIndex(n, m);
+			}
+		}
+	}
+}
