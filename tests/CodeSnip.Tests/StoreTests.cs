@@ -1,0 +1,43 @@
+using System.Collections;
+using System.IO;
+using CodeMgr;
+using Xunit;
+
+namespace CodeSnip.Tests
+{
+	/// <summary>The repository store, through TNode as MainFrm calls it.</summary>
+	public class StoreTests
+	{
+		public static TNode Snippet(string title, int parentID)
+		{
+			TNode node = new TNode();
+			node.getInfo().setTitle(title);
+			node.getInfo().setAuthor("ann");
+			node.getInfo().setDescription("about " + title);
+			node.getInfo().setTimeStamp("1/2/2003");
+			node.getCode().setCode("code of " + title);
+			node.getTreeInfo().setParentID(parentID);
+			return node;
+		}
+
+		[Fact]
+		public void SavedParentAndChildLoadBack()
+		{
+			using (Ui ui = new Ui())
+			{
+				string repo = Path.Combine(ui.Dir, "r.xml");
+				new TNode().createNewRepo(repo, "Repository.xsd");
+				int parent = Snippet("parent", 0).SaveNew(repo, "Repository.xsd");
+				int child = Snippet("child", parent).SaveNew(repo, "Repository.xsd");
+
+				ArrayList nodes = new TNode().LoadNodes(repo, "Repository.xsd");
+				Assert.Equal(2, nodes.Count);
+				TNode p = (TNode)nodes[0], c = (TNode)nodes[1];
+				Assert.Equal(new object[] { parent, "parent", 0, true, "code of parent" },
+					new object[] { p.getNodeID(), p.getInfo().getTitle(), p.getTreeInfo().getParentID(), p.getTreeInfo().getHasChildren(), p.getCode().getCode() });
+				Assert.Equal(new object[] { child, "child", parent, false, "about child" },
+					new object[] { c.getNodeID(), c.getInfo().getTitle(), c.getTreeInfo().getParentID(), c.getTreeInfo().getHasChildren(), c.getInfo().getDescription() });
+			}
+		}
+	}
+}
