@@ -2093,6 +2093,7 @@ namespace CodeSnip
 					// before.
 					webClient.DownloadFile(url, "tmpRepo.xml");
 					repoName = "tmpRepo.xml";
+					clickedURL = url;
 					opt = new Options();
 					opt.addEntry("REPOURL: " + url);
 					opt = null;
@@ -2141,7 +2142,7 @@ namespace CodeSnip
 				try
 				{
 					byte[] srvResponse = webClient.UploadFile(fileName,"POST",url);
-					MessageBox.Show(this,"Server Response: " + srvResponse.ToString(),Application.ProductName,MessageBoxButtons.OK,MessageBoxIcon.Asterisk);
+					MessageBox.Show(this,"Server Response: " + System.Text.Encoding.UTF8.GetString(srvResponse),Application.ProductName,MessageBoxButtons.OK,MessageBoxIcon.Asterisk);
 				}
 				catch (Exception)
 				{
@@ -3353,12 +3354,12 @@ namespace CodeSnip
 					opt = null;
 					repoName = openFileDialog1.FileName;
 					PopulateTree(repoName);
-					// Selecting the root raises AfterSelect under whatever mode is current; mode
-					// becomes VIEW_SNIPPET only afterwards.
+					// Selecting the root raises AfterSelect under the current mode, so mode becomes
+					// VIEW_SNIPPET first: in SHOW_REPO the root's text would replace repoName.
+					mode = VIEW_SNIPPET;
 					treeView1.SelectedNode = treeView1.Nodes[0];
                     statusBar.ShowPanels = true;
 					treeView1.Refresh();
-					mode = VIEW_SNIPPET;
 					ResetFields(VIEW_SNIPPET);
 				}
 				catch (Exception e1)

@@ -8,18 +8,6 @@ namespace CodeSnip.Tests
 	/// <summary>The repository store, through TNode as MainFrm calls it.</summary>
 	public class StoreTests
 	{
-		public static TNode Snippet(string title, int parentID)
-		{
-			TNode node = new TNode();
-			node.getInfo().setTitle(title);
-			node.getInfo().setAuthor("ann");
-			node.getInfo().setDescription("about " + title);
-			node.getInfo().setTimeStamp("1/2/2003");
-			node.getCode().setCode("code of " + title);
-			node.getTreeInfo().setParentID(parentID);
-			return node;
-		}
-
 		[Fact]
 		public void SavedParentAndChildLoadBack()
 		{
@@ -27,8 +15,8 @@ namespace CodeSnip.Tests
 			{
 				string repo = Path.Combine(ui.Dir, "r.xml");
 				new TNode().createNewRepo(repo, "Repository.xsd");
-				int parent = Snippet("parent", 0).SaveNew(repo, "Repository.xsd");
-				int child = Snippet("child", parent).SaveNew(repo, "Repository.xsd");
+				int parent = Ui.Snippet("parent", 0).SaveNew(repo, "Repository.xsd");
+				int child = Ui.Snippet("child", parent).SaveNew(repo, "Repository.xsd");
 
 				ArrayList nodes = new TNode().LoadNodes(repo, "Repository.xsd");
 				Assert.Equal(2, nodes.Count);

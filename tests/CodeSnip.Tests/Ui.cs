@@ -1,10 +1,11 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
-using CodeSnip;
+using CodeMgr;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
@@ -43,6 +44,62 @@ namespace CodeSnip.Tests
 			Directory.Delete(Dir, true);
 		}
 
+		public static TNode Snippet(string title, int parentID)
+		{
+			TNode node = new TNode();
+			node.getInfo().setTitle(title);
+			node.getInfo().setAuthor("ann");
+			node.getInfo().setDescription("about " + title);
+			node.getInfo().setTimeStamp("1/2/2003");
+			node.getCode().setCode("code of " + title);
+			node.getTreeInfo().setParentID(parentID);
+			return node;
+		}
+
+		/// <summary>A repository in Dir: A holds B, B holds C, and D stands beside A.</summary>
+		public string Repo(string name)
+		{
+			string repo = Path.Combine(Dir, name);
+			new TNode().createNewRepo(repo, "Repository.xsd");
+			int a = Snippet("A", 0).SaveNew(repo, "Repository.xsd");
+			int b = Snippet("B", a).SaveNew(repo, "Repository.xsd");
+			Snippet("C", b).SaveNew(repo, "Repository.xsd");
+			Snippet("D", 0).SaveNew(repo, "Repository.xsd");
+			return repo;
+		}
+
+		public static ArrayList Load(string repo)
+		{
+			return new TNode().LoadNodes(repo, "Repository.xsd");
+		}
+
+		public static string Titles(string repo)
+		{
+			return string.Join(" ", Load(repo).Cast<TNode>().Select(n => n.getInfo().getTitle()));
+		}
+
+		/// <summary>The first node of the tree with that text, depth first.</summary>
+		public TreeNode Node(string text)
+		{
+			return Flat(Tree.Nodes).First(n => n.Text == text);
+		}
+
+		public static IEnumerable<TreeNode> Flat(TreeNodeCollection nodes)
+		{
+			foreach (TreeNode n in nodes)
+			{
+				yield return n;
+				foreach (TreeNode c in Flat(n.Nodes))
+					yield return c;
+			}
+		}
+
+		/// <summary>Selects the node with that text, as a click in the tree does.</summary>
+		public void Select(string text)
+		{
+			Tree.SelectedNode = Node(text);
+		}
+
 		public string[] Options()
 		{
 			return File.ReadAllLines(Path.Combine(StartupPath, "Options.ini"));
@@ -76,7 +133,7 @@ namespace CodeSnip.Tests
 		/// <summary>
 		/// Runs act and answers each modal dialog it opens with the next answer: a DialogResult
 		/// closes a message box, a string is typed as the file name of a file dialog. A dialog with
-		/// no answer left is cancelled. Returns the texts of the message boxes shown.
+		/// no answer left is closed with OK if it is a message box, else cancelled. Returns the texts of the message boxes shown.
 		/// </summary>
 		public static List<string> Answering(Action act, params object[] answers)
 		{
@@ -88,8 +145,8 @@ namespace CodeSnip.Tests
 				Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
 				if (dialog == null)
 					return;
-				object answer = queue.Count > 0 ? queue.Dequeue() : DialogResult.Cancel;
 				FieldInfo text = dialog.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+				object answer = queue.Count > 0 ? queue.Dequeue() : text != null ? DialogResult.OK : DialogResult.Cancel;
 				if (text != null)
 					shown.Add((string)text.GetValue(dialog));
 				if (answer is string)

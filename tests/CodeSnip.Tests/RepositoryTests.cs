@@ -1,0 +1,109 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace CodeSnip.Tests
+{
+	/// <summary>The Repository menu's jobs, run through MainFrm's handlers.</summary>
+	public class RepositoryTests
+	{
+		[Fact]
+		public void SelectingAnOfflineEntryShowsItsTree()
+		{
+			using (Ui ui = new Ui())
+			{
+				string repo = ui.Repo("r.xml");
+				File.AppendAllText(Path.Combine(Ui.StartupPath, "Options.ini"), "REPOFILE: " + repo + "\n");
+				ui.Start();
+				ui.Click("menuItemLoad_Click");
+				ui.Select(repo);
+				Assert.Equal("Repository: " + repo, ui.Tree.Nodes[0].Text);
+				Assert.Equal("A B C D", string.Join(" ", Ui.Flat(ui.Tree.Nodes[0].Nodes).Select(n => n.Text)));
+			}
+		}
+
+		[Fact]
+		public void AMissingEntryIsDroppedOnYes()
+		{
+			using (Ui ui = new Ui("REPOFILE: /nowhere/gone.xml", "REPOFILE: /nowhere/kept.xml"))
+			{
+				ui.Start();
+				Ui.Answering(() => ui.Select("/nowhere/gone.xml"), DialogResult.OK, DialogResult.Yes);
+				Assert.DoesNotContain("REPOFILE: /nowhere/gone.xml", ui.Options());
+				Assert.Contains("REPOFILE: /nowhere/kept.xml", ui.Options());
+				Assert.Equal(new[] { "/nowhere/kept.xml" }, ui.Tree.Nodes[0].Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text));
+			}
+		}
+
+		[Fact]
+		public void NewCreatesAnEmptyRepositoryAndListsIt()
+		{
+			using (Ui ui = new Ui())
+			{
+				ui.Start();
+				ui.Click("menuItemNew_Click");
+				Assert.Equal(new[] { "Please enter a file name" }, Ui.Answering(() => ui.Click("btnSave_Click"), DialogResult.OK));
+				string name = "new-" + Guid.NewGuid().ToString("N");
+				string repo = Path.GetFullPath(Path.Combine(Ui.StartupPath, "../../Repo", name + ".xml"));
+				ui.Type("txtTitle", name);
+				try
+				{
+					Ui.Answering(() => ui.Click("btnSave_Click"), repo);
+					Assert.Empty(Ui.Load(repo));
+					Assert.Contains(ui.Options(), l => l.StartsWith("REPOFILE: ") && Path.GetFullPath(l.Substring(10).Replace('\\', '/')) == repo);
+					Assert.StartsWith("Repository: ", ui.Tree.Nodes[0].Text);
+				}
+				finally
+				{
+					File.Delete(repo);
+				}
+			}
+		}
+
+		[Fact]
+		public void OpenListsTheFileAndShowsItsTree()
+		{
+			using (Ui ui = new Ui())
+			{
+				string repo = ui.Repo("r.xml");
+				ui.Start();
+				Ui.Answering(() => ui.Click("menuItemOpen_Click"), repo);
+				Assert.Contains("REPOFILE: " + repo, ui.Options());
+				Assert.Equal("A D", string.Join(" ", ui.Tree.Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text)));
+			}
+		}
+
+		[Fact]
+		public void SaveAsCopiesListsAndOpensTheCopy()
+		{
+			using (Ui ui = new Ui())
+			{
+				string repo = ui.Repo("r.xml"), copy = Path.Combine(ui.Dir, "copy.xml");
+				ui.Start();
+				Ui.Answering(() => ui.Click("menuItemOpen_Click"), repo);
+				Ui.Answering(() => ui.Click("menuItemSaveAs_Click"), copy);
+				Assert.Equal("A B C D", Ui.Titles(copy));
+				Assert.Contains("REPOFILE: " + copy, ui.Options());
+				Assert.Equal("Repository: " + copy, ui.Tree.Nodes[0].Text);
+			}
+		}
+
+		[Fact]
+		public void RemoveDropsTheOpenRepositorysEntry()
+		{
+			using (Ui ui = new Ui())
+			{
+				string repo = ui.Repo("r.xml");
+				File.AppendAllText(Path.Combine(Ui.StartupPath, "Options.ini"), "REPOFILE: " + repo + "\n");
+				ui.Start();
+				ui.Select(repo);
+				Ui.Answering(() => ui.Click("menuItemRemove_Click"), DialogResult.OK);
+				Assert.DoesNotContain("REPOFILE: " + repo, ui.Options());
+				Assert.Equal("Sources", ui.Tree.Nodes[0].Text);
+				Assert.Empty(ui.Tree.Nodes[0].Nodes[0].Nodes);
+			}
+		}
+	}
+}
