@@ -502,8 +502,8 @@ namespace CodeMgr
 		{
 			int err = 0;
 
-			// nodeList is read once, before any removal, so the parent's child count below still
-			// includes this node unless GetMyChildren finds none.
+			// nodeList is read before any removal; the parent's children are counted below from
+			// the file as it is after the removal.
 			ArrayList nodeList = LoadNodes(filePath, repoSchema);
 
 			if(this.getTreeInfo().getHasChildren())
@@ -523,7 +523,7 @@ namespace CodeMgr
 				TNode myParent = new TNode();
 				myParent.Load(this.getTreeInfo().getParentID(), filePath, repoSchema);
 
-				ArrayList parentsChildren = myParent.GetMyChildren(nodeList);
+				ArrayList parentsChildren = myParent.GetMyChildren(LoadNodes(filePath, repoSchema));
 				// A null list means the parent's flag was already false, so there is nothing to
 				// clear.
 				if(parentsChildren != null && parentsChildren.Count == 0)

@@ -3047,7 +3047,10 @@ namespace CodeSnip
 			// search is case-sensitive, and the button text is put back afterwards.
 			if (btnLoadFile.Text.Equals("Find"))
 			{
-				txtCode.Find(txtFind.Text, RichTextBoxFinds.MatchCase);
+				int found = txtCode.Find(txtFind.Text, RichTextBoxFinds.MatchCase);
+				// Mono's Find does not select the text it finds, as .NET's does.
+				if (found >= 0)
+					txtCode.Select(found, txtFind.Text.Length);
 				txtCode.Focus();
 				btnLoadFile.Text = "Load File...";
 				btnLoadFile.Hide();
