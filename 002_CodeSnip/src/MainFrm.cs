@@ -3272,9 +3272,9 @@ namespace CodeSnip
 			try
 			{
 				STreeNode sNode = (STreeNode)e.Item;
-				// The node is detached before the drag starts, so the drop inserts the same object
-				// rather than a second one.
-				treeView1.Nodes.Remove(sNode);
+				// The node is detached from its parent before the drag starts, so the drop inserts
+				// the same object rather than a second one.
+				sNode.Remove();
 				treeView1.DoDragDrop(sNode,DragDropEffects.All);
 			}
 			catch (Exception)
@@ -3310,11 +3310,11 @@ namespace CodeSnip
 					// The dropped node becomes a child of the target, and the target's child flag
 					// is set so SaveTree writes the new child. The insert position is the target's
 					// own index among its siblings plus one: a target at index 2 receives the node
-					// at position 3 of its children. The change stays in the view until saved, and
-					// treeModified records it for the exit prompt.
+					// at position 3 of its children, or last if it has fewer. The change stays in
+					// the view until saved, and treeModified records it for the exit prompt.
 					sNode.sNode.getTreeInfo().setParentID(((STreeNode) myTNode).sNode.getNodeID());								
 					((STreeNode) myTNode).sNode.getTreeInfo().setHasChildren(true);
-					treeView1.SelectedNode.Nodes.Insert(myTNode.Index+1,sNode);
+					treeView1.SelectedNode.Nodes.Insert(Math.Min(myTNode.Index+1, myTNode.Nodes.Count),sNode);
 					treeView1.Refresh();
 					treeModified = true;
 				}

@@ -119,6 +119,29 @@ namespace CodeSnip.Tests
 		}
 
 		[Fact]
+		public void DropMakesTheSnippetAChildAndSaveKeepsIt()
+		{
+			ui.Drag("D", "A");
+			Assert.Equal("A", ui.Node("D").Parent.Text);
+			ui.Click("menuItemSave_Click");
+			Assert.Equal(Stored("A").getNodeID(), Stored("D").getTreeInfo().getParentID());
+			Assert.Equal("A B C D", Ui.Titles(repo));
+		}
+
+		[Fact]
+		public void ExitOffersToSaveATreeChangedByDragAndDrop()
+		{
+			// The program's own Closed handler ends the process; the test keeps its process.
+			ui.Form.Closed -= (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), ui.Form,
+				typeof(MainFrm).GetMethod("MainFrm_Closed", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance));
+			ui.Drag("D", "A");
+			Assert.Equal(new[] { "The snippets tree has been modified. Save changes?" },
+				Ui.Answering(() => ui.Click("menuItemExit_Click"), DialogResult.Yes));
+			Assert.Equal(Stored("A").getNodeID(), Stored("D").getTreeInfo().getParentID());
+			Assert.True(ui.Form.IsDisposed);
+		}
+
+		[Fact]
 		public void FindMarksAndSelectsTheMatchesAndClearRemovesTheMarks()
 		{
 			ui.Click("menuItemFindSnipp_Click");

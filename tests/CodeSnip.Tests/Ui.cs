@@ -1,10 +1,15 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Diagnostics;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Text;
+using System.Threading;
 using System.Windows.Forms;
+using Timer = System.Windows.Forms.Timer;
 using CodeMgr;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
@@ -38,7 +43,7 @@ namespace CodeSnip.Tests
 
 		public void Dispose()
 		{
-			if (Form != null)
+			if (Form != null && !Form.IsDisposed)
 				Form.Hide();
 			Directory.CreateDirectory(Dir);
 			Directory.Delete(Dir, true);
@@ -128,6 +133,31 @@ namespace CodeSnip.Tests
 			{
 				throw e.InnerException;
 			}
+		}
+
+		/// <summary>
+		/// Drags one node of the tree onto another with the mouse (xdotool), pumping the form's
+		/// messages until the drop is done.
+		/// </summary>
+		public void Drag(string from, string to)
+		{
+			Point a = Tree.PointToScreen(Middle(Node(from).Bounds)), b = Tree.PointToScreen(Middle(Node(to).Bounds));
+			StringBuilder moves = new StringBuilder("mousemove " + a.X + " " + a.Y + " mousedown 1 sleep 0.3");
+			for (int i = 1; i <= 8; i++)
+				moves.Append(" mousemove " + (a.X + (b.X - a.X) * i / 8) + " " + (a.Y + (b.Y - a.Y) * i / 8) + " sleep 0.15");
+			moves.Append(" mouseup 1 sleep 0.5");
+			Process xdotool = Process.Start(new ProcessStartInfo("xdotool", moves.ToString()) { UseShellExecute = false });
+			while (!xdotool.HasExited)
+			{
+				Application.DoEvents();
+				Thread.Sleep(10);
+			}
+			Application.DoEvents();
+		}
+
+		private static Point Middle(Rectangle r)
+		{
+			return new Point(r.X + Math.Min(r.Width / 2, 8), r.Y + r.Height / 2);
 		}
 
 		/// <summary>
