@@ -1444,6 +1444,13 @@ namespace CodeSnip
 		{
 			// Visual styles must be enabled before the first control is created.
 			Application.EnableVisualStyles();
+			// An error in an event handler is shown and the user may go on, as .NET does by
+			// default; Mono, which sees no interactive user, would end the program instead.
+			Application.ThreadException += delegate(object sender, System.Threading.ThreadExceptionEventArgs e)
+			{
+				if (new ThreadExceptionDialog(e.Exception).ShowDialog() == DialogResult.Abort)
+					Application.Exit();
+			};
 			// Stored in the static field before Run so that Restart can dispose it.
 			form = new MainFrm();
 			Application.Run (form);

@@ -91,6 +91,24 @@ namespace CodeSnip.Tests
 		}
 
 		[Fact]
+		public void ToolbarButtonsRunTheirJobsByTag()
+		{
+			using (Ui ui = new Ui())
+			{
+				string repo = ui.Repo("r.xml");
+				ui.Start();
+				Ui.Answering(() => ui.Click("menuItemOpen_Click"), repo);
+				ToolBar bar = ui.Get<ToolBar>("toolBar1");
+				Action<string> press = tag => typeof(MainFrm).GetMethod("toolBar1_ButtonClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+					.Invoke(ui.Form, new object[] { bar, new ToolBarButtonClickEventArgs(bar.Buttons.Cast<ToolBarButton>().Single(b => (string)b.Tag == tag)) });
+				press("3");
+				Assert.Equal("Sources", ui.Tree.Nodes[0].Text);
+				press("1");
+				Assert.Equal("Browse...", ui.Get<Control>("btnSave").Text);
+			}
+		}
+
+		[Fact]
 		public void RemoveDropsTheOpenRepositorysEntry()
 		{
 			using (Ui ui = new Ui())
