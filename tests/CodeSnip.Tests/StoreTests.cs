@@ -27,5 +27,48 @@ namespace CodeSnip.Tests
 					new object[] { c.getNodeID(), c.getInfo().getTitle(), c.getTreeInfo().getParentID(), c.getTreeInfo().getHasChildren(), c.getInfo().getDescription() });
 			}
 		}
+
+		[Fact]
+		public void DeletingOneOfTwoChildrenKeepsTheParentsFlag()
+		{
+			using (Ui ui = new Ui())
+			{
+				string repo = ui.Repo("r.xml");
+				TNode a = (TNode)Ui.Load(repo)[0];
+				Ui.Snippet("A2", a.getNodeID()).SaveNew(repo, "Repository.xsd");
+				TNode b = (TNode)Ui.Load(repo)[1];
+				b.RemoveNodes(repo, "Repository.xsd");
+				Assert.Equal("A D A2", Ui.Titles(repo));
+				Assert.True(((TNode)Ui.Load(repo)[0]).getTreeInfo().getHasChildren());
+			}
+		}
+
+		[Fact]
+		public void FilterMatchesAnyFilledFieldAndIsCaseSensitive()
+		{
+			using (Ui ui = new Ui())
+			{
+				string repo = ui.Repo("r.xml");
+				TNode pattern = new TNode();
+				Assert.Empty(pattern.filterNodes(repo, "Repository.xsd", pattern));
+				pattern.getInfo().setTitle("b");
+				Assert.Empty(pattern.filterNodes(repo, "Repository.xsd", pattern));
+				pattern.getCode().setCode("of C");
+				Assert.Equal("C", ((TNode)pattern.filterNodes(repo, "Repository.xsd", pattern)[0]).getInfo().getTitle());
+			}
+		}
+
+		[Fact]
+		public void OptionsWithoutTheFileSaySo()
+		{
+			using (Ui ui = new Ui())
+			{
+				File.Delete(Path.Combine(Ui.StartupPath, "Options.ini"));
+				string schema = "unset";
+				Assert.Equal(new[] { "File Options.ini does not exist." },
+					Ui.Answering(() => schema = new Options().getRepoSchema("REPOSCHEMA"), System.Windows.Forms.DialogResult.OK));
+				Assert.Null(schema);
+			}
+		}
 	}
 }
