@@ -1753,13 +1753,15 @@ namespace CodeSnip
 						srcNode.sNode.getTreeInfo().setParentID(pID);
 						pID = srcNode.sNode.SaveNew(repoName, repoSchema);
 						SaveChildren(srcNode,pID);
+						// Cleared before selTreeNode is selected again: Mono raises AfterSelect for
+						// it even after PopulateTree has replaced the nodes, and must not paste twice.
+						srcNode = null;
 						menuItemPasteSnip.Enabled = false;
 						PopulateTree(repoName);
 						treeView1.SelectedNode = selTreeNode;
 						mode = VIEW_SNIPPET;
 						ResetFields(VIEW_SNIPPET);
 						ResetDebugLabel();
-						srcNode = null;
 						mode = VIEW_SNIPPET;
 					}
 					newTreeNode = null;

@@ -111,10 +111,10 @@ namespace CodeSnip.Tests
 			ui.Click("menuItemPasteSnip_Click");
 			ui.Select(other);
 			Assert.Equal("Repository: " + other, ui.Tree.Nodes[0].Text);
-			ui.Select("Z");
+			ui.Select("Repository: " + other);
 			Assert.Equal("Z A B C", Ui.Titles(other));
 			TNode[] nodes = Ui.Load(other).Cast<TNode>().ToArray();
-			Assert.Equal(new[] { 0, nodes[0].getNodeID(), nodes[1].getNodeID(), nodes[2].getNodeID() }, nodes.Select(n => n.getTreeInfo().getParentID()));
+			Assert.Equal(new[] { 0, 0, nodes[1].getNodeID(), nodes[2].getNodeID() }, nodes.Select(n => n.getTreeInfo().getParentID()));
 			Assert.Equal("A", ui.Node("B").Parent.Text);
 		}
 
