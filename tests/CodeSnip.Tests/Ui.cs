@@ -45,7 +45,6 @@ namespace CodeSnip.Tests
 		{
 			if (Form != null && !Form.IsDisposed)
 				Form.Hide();
-			Directory.CreateDirectory(Dir);
 			Directory.Delete(Dir, true);
 		}
 
