@@ -15,7 +15,7 @@ namespace CodeSnip.Tests
 			using (Ui ui = new Ui())
 			{
 				string repo = ui.Repo("r.xml");
-				File.AppendAllText(Path.Combine(Ui.StartupPath, "Options.ini"), "REPOFILE: " + repo + "\n");
+				new CodeMgr.Options().addEntry("REPOFILE: " + repo);
 				ui.Start();
 				ui.Click("menuItemLoad_Click");
 				ui.Select(repo);
@@ -99,8 +99,7 @@ namespace CodeSnip.Tests
 				ui.Start();
 				Ui.Answering(() => ui.Click("menuItemOpen_Click"), repo);
 				ToolBar bar = ui.Get<ToolBar>("toolBar1");
-				Action<string> press = tag => typeof(MainFrm).GetMethod("toolBar1_ButtonClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-					.Invoke(ui.Form, new object[] { bar, new ToolBarButtonClickEventArgs(bar.Buttons.Cast<ToolBarButton>().Single(b => (string)b.Tag == tag)) });
+				Action<string> press = tag => ui.Click("toolBar1_ButtonClick", new ToolBarButtonClickEventArgs(bar.Buttons.Cast<ToolBarButton>().Single(b => (string)b.Tag == tag)));
 				press("3");
 				Assert.Equal("Sources", ui.Tree.Nodes[0].Text);
 				press("1");
@@ -114,7 +113,7 @@ namespace CodeSnip.Tests
 			using (Ui ui = new Ui())
 			{
 				string repo = ui.Repo("r.xml");
-				File.AppendAllText(Path.Combine(Ui.StartupPath, "Options.ini"), "REPOFILE: " + repo + "\n");
+				new CodeMgr.Options().addEntry("REPOFILE: " + repo);
 				ui.Start();
 				ui.Select(repo);
 				Ui.Answering(() => ui.Click("menuItemRemove_Click"), DialogResult.OK);

@@ -105,7 +105,7 @@ namespace CodeSnip.Tests
 			string other = Path.Combine(ui.Dir, "other.xml");
 			new TNode().createNewRepo(other, "Repository.xsd");
 			Ui.Snippet("Z", 0).SaveNew(other, "Repository.xsd");
-			File.AppendAllText(Path.Combine(Ui.StartupPath, "Options.ini"), "REPOFILE: " + other + "\n");
+			new CodeMgr.Options().addEntry("REPOFILE: " + other);
 			ui.Select("A");
 			ui.Click("menuItemCopySnipp_Click");
 			ui.Click("menuItemPasteSnip_Click");

@@ -121,12 +121,12 @@ namespace CodeSnip.Tests
 			Get<Control>(field).Text = text;
 		}
 
-		/// <summary>Calls a handler of MainFrm, as its menu item or button does.</summary>
-		public void Click(string handler)
+		/// <summary>Calls a handler of MainFrm, as its menu item, button or toolbar does.</summary>
+		public void Click(string handler, EventArgs args = null)
 		{
 			try
 			{
-				typeof(MainFrm).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Form, new object[] { Form, EventArgs.Empty });
+				typeof(MainFrm).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Form, new object[] { Form, args ?? EventArgs.Empty });
 			}
 			catch (TargetInvocationException e)
 			{

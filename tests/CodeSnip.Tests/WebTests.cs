@@ -86,7 +86,7 @@ namespace CodeSnip.Tests
 		public void SelectingAnOnlineEntryDownloadsAndShowsIt()
 		{
 			File.Copy(ui.Repo("r.xml"), Path.Combine(served, "r.xml"));
-			File.AppendAllText(Path.Combine(Ui.StartupPath, "Options.ini"), "REPOURL: " + Url("r.xml") + "\n");
+			new CodeMgr.Options().addEntry("REPOURL: " + Url("r.xml"));
 			ui.Start();
 			ui.Select(Url("r.xml"));
 			Assert.Equal("Repository: tmpRepo.xml", ui.Tree.Nodes[0].Text);
