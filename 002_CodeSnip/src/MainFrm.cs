@@ -1899,8 +1899,10 @@ namespace CodeSnip
 				{
 					// If the selected node is not an STreeNode or has no stored snippet, this
 					// lookup throws. The snippet is then saved at the top level with parent ID 0,
-					// which PopulateTree places directly under the root.
+					// which PopulateTree places directly under the root. The parent's own flag is
+					// set as SaveNew sets it in the file, so SaveTree and Paste write the child.
 					objTNode.getTreeInfo().setParentID(((STreeNode) treeView1.SelectedNode).sNode.getNodeID());
+					((STreeNode) treeView1.SelectedNode).sNode.getTreeInfo().setHasChildren(true);
 				}
 				catch (Exception)
 				{

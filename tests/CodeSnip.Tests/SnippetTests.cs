@@ -56,6 +56,8 @@ namespace CodeSnip.Tests
 			Assert.Equal(Stored("D").getNodeID(), Stored("E").getTreeInfo().getParentID());
 			Assert.True(Stored("D").getTreeInfo().getHasChildren());
 			Assert.Equal("D", ui.Node("E").Parent.Text);
+			ui.Click("menuItemSave_Click");
+			Assert.Equal("A B C D E", Ui.Titles(repo));
 			ui.Click("menuItemNewSnipp_Click");
 			Assert.Equal("bob", Text("txtAuthor"));
 		}
