@@ -1555,7 +1555,9 @@ namespace CodeSnip
 				try
 				{
 					PopulateTree(repoName);
-					mode = VIEW_SNIPPET;
+					// A repository that was not found leaves the list on screen, still in SHOW_REPO.
+					if (!treeView1.Nodes[0].Text.Equals(ROOT))
+						mode = VIEW_SNIPPET;
 				}
 				catch (FileNotFoundException)
 				{
@@ -1955,6 +1957,7 @@ namespace CodeSnip
 				
 				objTNode.Update(repoName, repoSchema);
 				objSTNode.sNode = objTNode;
+				objSTNode.Text = objTNode.getInfo().getTitle();
 				ResetFields(UPDATED_SNIPPET);
                 treeView1.Select();
 				treeView1.SelectedNode = objSTNode;
@@ -2055,6 +2058,7 @@ namespace CodeSnip
 					saveFileDialog1.FilterIndex = 1;
 					if (saveFileDialog1.ShowDialog() == DialogResult.OK)
 					{
+						repoFile = saveFileDialog1.FileName;
 						try 
 						{
 							TNode sTNode = new TNode();

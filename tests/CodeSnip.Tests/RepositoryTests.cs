@@ -27,38 +27,36 @@ namespace CodeSnip.Tests
 		[Fact]
 		public void AMissingEntryIsDroppedOnYes()
 		{
-			using (Ui ui = new Ui("REPOFILE: /nowhere/gone.xml", "REPOFILE: /nowhere/kept.xml"))
+			using (Ui ui = new Ui("REPOFILE: /nowhere/gone.xml"))
 			{
+				string repo = ui.Repo("r.xml");
+				new CodeMgr.Options().addEntry("REPOFILE: " + repo);
 				ui.Start();
 				Ui.Answering(() => ui.Select("/nowhere/gone.xml"), DialogResult.OK, DialogResult.Yes);
 				Assert.DoesNotContain("REPOFILE: /nowhere/gone.xml", ui.Options());
-				Assert.Contains("REPOFILE: /nowhere/kept.xml", ui.Options());
-				Assert.Equal(new[] { "/nowhere/kept.xml" }, ui.Tree.Nodes[0].Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text));
+				Assert.Contains("REPOFILE: " + repo, ui.Options());
+				Assert.Equal(new[] { repo }, ui.Tree.Nodes[0].Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text));
+				ui.Select(repo);
+				Assert.Equal("Repository: " + repo, ui.Tree.Nodes[0].Text);
 			}
 		}
 
 		[Fact]
-		public void NewCreatesAnEmptyRepositoryAndListsIt()
+		public void NewCreatesAnEmptyRepositoryUnderTheChosenNameAndListsIt()
 		{
 			using (Ui ui = new Ui())
 			{
 				ui.Start();
 				ui.Click("menuItemNew_Click");
 				Assert.Equal(new[] { "Please enter a file name" }, Ui.Answering(() => ui.Click("btnSave_Click"), DialogResult.OK));
-				string name = "new-" + Guid.NewGuid().ToString("N");
-				string repo = Path.GetFullPath(Path.Combine(Ui.StartupPath, "../../Repo", name + ".xml"));
-				ui.Type("txtTitle", name);
-				try
-				{
-					Ui.Answering(() => ui.Click("btnSave_Click"), repo);
-					Assert.Empty(Ui.Load(repo));
-					Assert.Contains(ui.Options(), l => l.StartsWith("REPOFILE: ") && Path.GetFullPath(l.Substring(10).Replace('\\', '/')) == repo);
-					Assert.StartsWith("Repository: ", ui.Tree.Nodes[0].Text);
-				}
-				finally
-				{
-					File.Delete(repo);
-				}
+				string typed = "new-" + Guid.NewGuid().ToString("N"), repo = Path.Combine(ui.Dir, "chosen.xml");
+				ui.Type("txtTitle", typed);
+				Ui.Answering(() => ui.Click("btnSave_Click"), repo);
+				Assert.True(File.Exists(repo));
+				Assert.Empty(Ui.Load(repo));
+				Assert.False(File.Exists(Path.Combine(Ui.StartupPath, "../../Repo", typed + ".xml")));
+				Assert.Contains("REPOFILE: " + repo, ui.Options());
+				Assert.Equal("Repository: " + repo, ui.Tree.Nodes[0].Text);
 			}
 		}
 

@@ -84,6 +84,7 @@ namespace CodeSnip.Tests
 			ui.Type("txtTitle", "B2");
 			ui.Type("txtCode", "new code");
 			ui.Click("btnSave_Click");
+			Assert.Equal("B2", ui.Tree.SelectedNode.Text);
 			TNode after = Stored("B2");
 			Assert.Equal(new object[] { before.getNodeID(), before.getTreeInfo().getParentID(), true, "new code" },
 				new object[] { after.getNodeID(), after.getTreeInfo().getParentID(), after.getTreeInfo().getHasChildren(), after.getCode().getCode() });
