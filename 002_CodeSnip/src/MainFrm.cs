@@ -808,6 +808,10 @@ namespace CodeSnip
 			this.txtCode.TabIndex = 6;
 			this.txtCode.Text = "";
 			this.txtCode.LinkClicked += new System.Windows.Forms.LinkClickedEventHandler(this.txtCode_LinkClicked);
+			this.txtCode.DragDrop += new System.Windows.Forms.DragEventHandler(this.txtCode_DragDrop);
+			this.txtCode.DragEnter += new System.Windows.Forms.DragEventHandler(this.txtCode_DragEnter);
+			this.txtCode.DragOver += new System.Windows.Forms.DragEventHandler(this.txtCode_DragOver);
+			this.txtCode.GiveFeedback += new System.Windows.Forms.GiveFeedbackEventHandler(this.txtCode_GiveFeedback);
 			// 
 			// contextMenuCode
 			// 

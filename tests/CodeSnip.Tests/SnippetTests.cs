@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using CodeMgr;
 using Xunit;
@@ -89,6 +90,20 @@ namespace CodeSnip.Tests
 			Assert.Equal(new object[] { before.getNodeID(), before.getTreeInfo().getParentID(), true, "new code" },
 				new object[] { after.getNodeID(), after.getTreeInfo().getParentID(), after.getTreeInfo().getHasChildren(), after.getCode().getCode() });
 			Assert.Equal("A B2 C D", Ui.Titles(repo));
+		}
+
+		[Fact]
+		public void TextDroppedOnTheCodeBoxInEditIsSaved()
+		{
+			ui.Select("B");
+			ui.Click("menuItemUpdateSnipp_Click");
+			Control code = ui.Get<Control>("txtCode");
+			DragEventArgs drag = new DragEventArgs(new DataObject(DataFormats.Text, "dropped code"), 0, 0, 0, DragDropEffects.Move, DragDropEffects.None);
+			foreach (string raise in new[] { "OnDragEnter", "OnDragDrop" })
+				typeof(Control).GetMethod(raise, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(code, new object[] { drag });
+			Assert.Equal(DragDropEffects.Move, drag.Effect);
+			ui.Click("btnSave_Click");
+			Assert.Equal("dropped code", Stored("B").getCode().getCode());
 		}
 
 		[Fact]
