@@ -1,4 +1,5 @@
 using System;
+using System.Security;
 using System.Text;
 
 namespace CodeMgr 
@@ -104,8 +105,7 @@ namespace CodeMgr
 		}
 
 		/// <summary>
-		/// Field values are appended as they are, with no escaping, so a title or description
-		/// holding a markup character yields XML that will not parse.
+		/// Field values are escaped, so a title or description may hold markup characters.
 		/// </summary>
 		public string ToXML()
 		{
@@ -113,19 +113,19 @@ namespace CodeMgr
 			
 			sXML.Append("\t<INFO>\r\n");
 			sXML.Append("\t\t<TITLE>");
-			sXML.Append(this.title);
+			sXML.Append(SecurityElement.Escape(this.title));
 			sXML.Append("</TITLE>\r\n");
 			sXML.Append("\t\t<VERSION>");
-			sXML.Append(this.version);
+			sXML.Append(SecurityElement.Escape(this.version));
 			sXML.Append("</VERSION>\r\n");
 			sXML.Append("\t\t<AUTHOR>");
-			sXML.Append(this.author);
+			sXML.Append(SecurityElement.Escape(this.author));
 			sXML.Append("</AUTHOR>\r\n");
 			sXML.Append("\t\t<TIMESTAMP>");
-			sXML.Append(this.timeStamp);
+			sXML.Append(SecurityElement.Escape(this.timeStamp));
 			sXML.Append("</TIMESTAMP>\r\n");
 			sXML.Append("\t\t<DESCRIPTION>");
-			sXML.Append(this.description);
+			sXML.Append(SecurityElement.Escape(this.description));
 			sXML.Append("</DESCRIPTION>\r\n");
 			sXML.Append("\t</INFO>\r\n");
 

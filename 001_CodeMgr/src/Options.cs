@@ -191,9 +191,9 @@ namespace CodeMgr
 
 				while ((line = sr.ReadLine()) != null) 
 				{
-					// A line is kept when the entry is missing from it or sits at position 0, so
-					// only lines with the entry after their first character are dropped.
-					if((index = line.IndexOf(argEntry)) <= 0)
+					// A line is kept when the entry is missing from it; an empty entry, found in
+					// every line, drops none.
+					if((index = line.IndexOf(argEntry)) < 0 || argEntry.Length == 0)
 					{
 						options.Add(line);
 					}

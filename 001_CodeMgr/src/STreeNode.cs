@@ -17,8 +17,9 @@ namespace CodeMgr {
 			if(sNode.getInfo().Equals(node.getInfo())) {
 				SelectedImageIndex = n;
 				ImageIndex = m;
-				// Parent is null for a root node, so a match at the top level throws here.
-				Parent.Expand();
+				// A root node has no parent to expand.
+				if(Parent != null)
+					Parent.Expand();
 			}
 			foreach(STreeNode x in Nodes) {
 				x.MarkMatches(node, n, m);

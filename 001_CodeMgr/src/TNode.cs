@@ -55,13 +55,13 @@ namespace CodeMgr
 			catch(System.IO.IOException)
 			{
 				MessageBox.Show("Device not ready. Network communication issue.");
-				// Only an IO failure returns null; any other load error falls through and builds a
-				// list from whatever tables exist.
+				// Any load failure returns null, an IO failure with this message.
 				return null;
 			}
 			catch (System.Exception e)
 			{
 				MessageBox.Show(e.ToString());
+				return null;
 			}
 
 			tNodeList = new ArrayList();
@@ -236,9 +236,9 @@ namespace CodeMgr
 		}
 		public string ReplaceSpecial(string argStr)
 		{
-			string str = argStr.Replace("<","&lt;");
+			string str = argStr.Replace("&","&amp;");
+			str  = str.Replace("<","&lt;");
 			str  = str.Replace(">","&gt;");
-			str  = str.Replace(" & ","&amp;");
 			
 			return str;
 		}
@@ -247,19 +247,19 @@ namespace CodeMgr
 		{
 			string str = argStr.Replace("&lt;", "<");
 			str  = str.Replace("&gt;", ">");
-			str  = str.Replace("&amp;", " & ");
+			str  = str.Replace("&amp;", "&");
 
 			return str;
 		}
 		
 		/// <summary>
-		/// Fills this node from the row whose NODEID equals argID. Always returns 0, so callers
-		/// cannot tell a hit from a miss.
+		/// Fills this node from the row whose NODEID equals argID. Returns 0 on a hit and -1 when
+		/// no row has that ID.
 		/// </summary>
 		public int Load(int argID, string filePath, string repoSchema)
 		{
 			TNode t = new TNode();
-			int err = 0;
+			int err = -1;
 
 			XmlDataDocument doc = new XmlDataDocument(); 
 			doc.XmlResolver = null;
@@ -280,7 +280,7 @@ namespace CodeMgr
 					row = ds.Tables["TNODE"].Rows[i];
                     
 					// With no match the loop ends at i == count, and the row lookup in the try
-					// then throws and is swallowed, leaving this node unchanged.
+					// then throws and is swallowed, leaving this node unchanged and err at -1.
 					if(int.Parse(row["NODEID"].ToString()) == argID)
 						break;
 				}
@@ -306,6 +306,7 @@ namespace CodeMgr
 				this.getInfo().setDescription(row[ds.Tables["INFO"].Columns["DESCRIPTION"]].ToString());
 				
 				this.getInfo().setTimeStamp(row[ds.Tables["INFO"].Columns["TIMESTAMP"]].ToString());
+				err = 0;
                 }
         catch (Exception)
                 {}
@@ -406,8 +407,8 @@ namespace CodeMgr
 		}
 
 		/// <summary>
-		/// Marks the parent as having children by loading it and rewriting it through Update. Load
-		/// always returns 0, so Update runs even when no parent with that ID exists.
+		/// Marks the parent as having children by loading it and rewriting it through Update. When
+		/// no parent with that ID exists, Load returns -1 and nothing is written.
 		/// </summary>
 		public int UpdateParent(string filePath, string repoSchema)
 		{
@@ -458,6 +459,14 @@ namespace CodeMgr
                 
 				if(int.Parse(row["NODEID"].ToString()) == nodeID)
 					break;
+			}
+
+			if(i == count)
+			{
+				MessageBox.Show("No entry with ID " + nodeID + " in " + filePath);
+				err = -1;
+
+				return err;
 			}
 			
 			row = ds.Tables["TNODE"].Rows[i];
@@ -600,9 +609,9 @@ namespace CodeMgr
 				{
 					this.createNewRepo(filePath, repoSchema);
 				}
-				catch(Exception e)
+				catch(Exception)
 				{
-					MessageBox.Show(e.ToString());
+					// createNewRepo has shown the error.
 					err = -1;
 				}
 			}
@@ -683,8 +692,8 @@ namespace CodeMgr
 		}
 
 		/// <summary>
-		/// Writes the schema's empty DataSet to fileName. Errors are only shown, so the caller sees
-		/// no failure.
+		/// Writes the schema's empty DataSet to fileName. Errors are shown, then thrown on to the
+		/// caller.
 		/// </summary>
 		public void createNewRepo(string fileName, string repoSchema)
 		{
@@ -700,6 +709,7 @@ namespace CodeMgr
 			catch(Exception e)
 			{
 				MessageBox.Show(e.ToString());
+				throw;
 			}
 		}
 	}

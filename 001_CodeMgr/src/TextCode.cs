@@ -27,14 +27,14 @@ namespace CodeMgr
 		}
 
 		/// <summary>
-		/// Only an ampersand with a space on each side is escaped, and the spaces are consumed, so
-		/// "a &amp; b" becomes "a&amp;amp;b".
+		/// The ampersand is escaped first, so the entities written for the angle brackets stay as
+		/// they are.
 		/// </summary>
 		public string ReplaceSpecial(string argStr)
 		{
-			string str = argStr.Replace("<","&lt;");
+			string str = argStr.Replace("&","&amp;");
+			str  = str.Replace("<","&lt;");
 			str  = str.Replace(">","&gt;");
-			str  = str.Replace(" & ","&amp;");
 			
 			return str;
 		}
@@ -43,9 +43,8 @@ namespace CodeMgr
 		{
 			string str = argStr.Replace("&lt;", "<");
 			str  = str.Replace("&gt;", ">");
-			// Puts the spaces back around the ampersand, so ReplaceSpecial followed by this
-			// restores " & " but also widens any "&amp;" that was in the input.
-			str  = str.Replace("&amp;", " & ");
+			// The ampersand comes back last, so an escaped "&amp;lt;" turns into "&lt;", not "<".
+			str  = str.Replace("&amp;", "&");
 
 			return str;
 		}
@@ -56,7 +55,7 @@ namespace CodeMgr
 			
 			// The code is placed between a newline and tabs, so the text read back from SCODE
 			// carries that surrounding whitespace.
-			sXML.Append("\t<SCODE>\r\n\t\t" + this.code + "\r\n\t</SCODE>\r\n");			
+			sXML.Append("\t<SCODE>\r\n\t\t" + ReplaceSpecial(this.code) + "\r\n\t</SCODE>\r\n");			
 			return sXML.ToString();
 		}
 	}

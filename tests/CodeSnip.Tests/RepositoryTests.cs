@@ -118,6 +118,9 @@ namespace CodeSnip.Tests
 				Assert.DoesNotContain("REPOFILE: " + repo, ui.Options());
 				Assert.Equal("Sources", ui.Tree.Nodes[0].Text);
 				Assert.Empty(ui.Tree.Nodes[0].Nodes[0].Nodes);
+				new CodeMgr.Options().addEntry("REPOFILE: " + repo);
+				new CodeMgr.Options().remEntry("REPOFILE: " + repo);
+				Assert.DoesNotContain("REPOFILE: " + repo, ui.Options());
 			}
 		}
 	}

@@ -1,5 +1,6 @@
 using System.Collections;
 using System.IO;
+using System.Linq;
 using CodeMgr;
 using Xunit;
 
@@ -55,7 +56,43 @@ namespace CodeSnip.Tests
 				Assert.Empty(pattern.filterNodes(repo, "Repository.xsd", pattern));
 				pattern.getCode().setCode("of C");
 				Assert.Equal("C", ((TNode)pattern.filterNodes(repo, "Repository.xsd", pattern)[0]).getInfo().getTitle());
+				CodeMgr.STreeNode top = new CodeMgr.STreeNode();
+				top.MarkMatches(top.sNode, 3, 3);
+				Assert.Equal(3, top.ImageIndex);
 			}
+		}
+
+		[Fact]
+		public void UpdatingAMissingEntryFailsAndWritesNothing()
+		{
+			using (Ui ui = new Ui())
+			{
+				string repo = ui.Repo("r.xml");
+				string before = File.ReadAllText(repo);
+				TNode missing = Ui.Snippet("X", 0);
+				missing.setNodeID(99);
+				int err = 0;
+				Assert.Equal(new[] { "No entry with ID 99 in " + repo },
+					Ui.Answering(() => err = missing.Update(repo, "Repository.xsd"), System.Windows.Forms.DialogResult.OK));
+				Assert.Equal(-1, err);
+				Assert.Equal(-1, ((TNode)Ui.Load(repo)[0]).UpdateParent(repo, "Repository.xsd"));
+				Assert.Equal(before, File.ReadAllText(repo));
+			}
+		}
+
+		[Fact]
+		public void ToXmlEscapesMarkupAndTheSpecialTextRoundTrips()
+		{
+			TNode node = Ui.Snippet("a<b & c", 0);
+			node.getInfo().setDescription("x&y");
+			node.getCode().setCode("if (a&&b < c) {}");
+			System.Xml.XmlDocument doc = new System.Xml.XmlDocument();
+			doc.LoadXml(node.ToXML());
+			Assert.Equal(new[] { "a<b & c", "x&y", "if (a&&b < c) {}" },
+				new[] { "TITLE", "DESCRIPTION", "SCODE" }.Select(tag => doc.GetElementsByTagName(tag)[0].InnerText.Trim()));
+			string text = "a&b < c &amp; d";
+			Assert.Equal(text, node.ReverseSpecial(node.ReplaceSpecial(text)));
+			Assert.Equal(text, node.getCode().ReverseSpecial(node.getCode().ReplaceSpecial(text)));
 		}
 
 		[Fact]
