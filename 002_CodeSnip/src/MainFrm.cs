@@ -201,13 +201,13 @@ namespace CodeSnip
 			
 			try
 			{
-				// If LoadNodes throws, nodes stays the empty list created above, so the not-found
-				// prompt runs only when LoadNodes returns null. A load that throws shows just the
-				// root node.
+				// A load that throws is taken as one that returns null, so the not-found prompt
+				// runs for both.
 				nodes = objTNode.LoadNodes(repoName, repoSchema);
 			}
 			catch (Exception)
 			{
+				nodes = null;
 			}
 			
 
@@ -238,8 +238,7 @@ namespace CodeSnip
 						switch (choice)
 						{
 							case Msg.EndChoices.MSG_RESTART :
-								Application.Exit();
-								Application.Run(new MainFrm());
+								Restart();
 								break;
 							case Msg.EndChoices.MSG_SUPPORT :
 								System.Diagnostics.Process.Start("http://www.brightline.example/support.htm");
@@ -341,8 +340,7 @@ namespace CodeSnip
 						switch (choice)
 						{
 							case Msg.EndChoices.MSG_RESTART :
-								Application.Exit();
-								Application.Run(new MainFrm());
+								Restart();
 								break;
 							case Msg.EndChoices.MSG_SUPPORT :
 								System.Diagnostics.Process.Start("http://www.brightline.example/support.htm");
@@ -1514,8 +1512,7 @@ namespace CodeSnip
 							switch (choice)
 							{
 								case Msg.EndChoices.MSG_RESTART :
-									Application.Exit();
-									Application.Run(new MainFrm());
+									Restart();
 									break;
 								case Msg.EndChoices.MSG_SUPPORT :
 									System.Diagnostics.Process.Start("http://www.brightline.example/support.htm");
@@ -1526,6 +1523,8 @@ namespace CodeSnip
 							ResetFields(SHOW_REPO);
 							ResetDebugLabel();
 						}
+						statusBar.ShowPanels = true;
+						return;
 					}
 					catch (Exception)
 					{
@@ -1543,8 +1542,7 @@ namespace CodeSnip
 							switch (choice)
 							{
 								case Msg.EndChoices.MSG_RESTART :
-									Application.Exit();
-									Application.Run(new MainFrm());
+									Restart();
 									break;
 								case Msg.EndChoices.MSG_SUPPORT :
 									System.Diagnostics.Process.Start("http://www.brightline.example/support.htm");
@@ -1553,6 +1551,9 @@ namespace CodeSnip
 							}
 							opt = null;
 						}
+						// A failed download leaves the list on screen; there is nothing to load.
+						statusBar.ShowPanels = true;
+						return;
 					}
 				}
 
@@ -1580,8 +1581,7 @@ namespace CodeSnip
 							switch (choice)
 							{
 								case Msg.EndChoices.MSG_RESTART :
-									Application.Exit();
-									Application.Run(new MainFrm());
+									Restart();
 									break;
 								case Msg.EndChoices.MSG_SUPPORT :
 									System.Diagnostics.Process.Start("http://www.brightline.example/support.htm");
@@ -1616,8 +1616,7 @@ namespace CodeSnip
 							switch (choice)
 							{
 								case Msg.EndChoices.MSG_RESTART :
-									Application.Exit();
-									Application.Run(new MainFrm());
+									Restart();
 									break;
 								case Msg.EndChoices.MSG_SUPPORT :
 									System.Diagnostics.Process.Start("http://www.brightline.example/support.htm");
@@ -1683,8 +1682,7 @@ namespace CodeSnip
 								switch (choice)
 								{
 									case Msg.EndChoices.MSG_RESTART :
-										Application.Exit();
-										Application.Run(new MainFrm());
+										Restart();
 										break;
 									case Msg.EndChoices.MSG_SUPPORT :
 										System.Diagnostics.Process.Start("http://www.brightline.example/support.htm");
@@ -1696,6 +1694,8 @@ namespace CodeSnip
 							ResetFields(SHOW_REPO);
 							ResetDebugLabel();
 						}
+						statusBar.ShowPanels = true;
+						return;
 					}
 					catch (Exception)
 					{
@@ -1713,8 +1713,7 @@ namespace CodeSnip
 								switch (choice)
 								{
 									case Msg.EndChoices.MSG_RESTART :
-										Application.Exit();
-										Application.Run(new MainFrm());
+										Restart();
 										break;
 									case Msg.EndChoices.MSG_SUPPORT :
 										System.Diagnostics.Process.Start("http://www.brightline.example/support.htm");
@@ -1726,6 +1725,9 @@ namespace CodeSnip
 							ResetFields(SHOW_REPO);
 							ResetDebugLabel();
 						}
+						// A failed download leaves the list on screen; there is nothing to paste into.
+						statusBar.ShowPanels = true;
+						return;
 					}
 				}
 				// mode becomes END_PASTE before the target repository is shown, so the next
@@ -1811,8 +1813,7 @@ namespace CodeSnip
 					switch (choice)
 					{
 						case Msg.EndChoices.MSG_RESTART :
-							Application.Exit();
-							Application.Run(new MainFrm());
+							Restart();
 							break;
 						case Msg.EndChoices.MSG_SUPPORT :
 							System.Diagnostics.Process.Start("http://www.brightline.example/support.htm");
@@ -2075,6 +2076,8 @@ namespace CodeSnip
 						}
 						catch (Exception)
 						{
+							// createNewRepo has shown the error; NEW_REPO stays active for another name.
+							return;
 						}
 						mode = VIEW_SNIPPET;
 						statusBar.ShowPanels = true;
@@ -2123,8 +2126,7 @@ namespace CodeSnip
 					switch (choice)
 					{
 						case Msg.EndChoices.MSG_RESTART :
-							Application.Exit();
-							Application.Run(new MainFrm());
+							Restart();
 							break;
 						case Msg.EndChoices.MSG_SUPPORT :
 							System.Diagnostics.Process.Start("http://www.brightline.example/support.htm");
@@ -3033,8 +3035,8 @@ namespace CodeSnip
 
 		private void menuItemExit_Click(object sender, System.EventArgs e)
 		{
-			// treeModified is set only by drag and drop. If SaveTree throws, the form still
-			// closes, without saving the changes.
+			// treeModified is set only by drag and drop. If SaveTree throws, the error is shown
+			// and the form stays open with the changes.
 			if (treeModified)
 			{
 				DialogResult msgRes = 
@@ -3045,9 +3047,10 @@ namespace CodeSnip
 					{
 						SaveTree();
 					}
-					catch (Exception)
+					catch (Exception e1)
 					{
-						Close();
+						MessageBox.Show(this, e1.Message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+						return;
 					}
 				}
 			}
@@ -3087,7 +3090,8 @@ namespace CodeSnip
 				{
 					try
 					{
-						txtCode.LoadFile(openFileDialog1.FileName, RichTextBoxStreamType.RichText);
+						// A file from the txt filter is plain text; the others are read as rich text.
+						txtCode.LoadFile(openFileDialog1.FileName, openFileDialog1.FileName.ToLower().EndsWith(".txt") ? RichTextBoxStreamType.PlainText : RichTextBoxStreamType.RichText);
 					}
 					catch (Exception e1)
 					{
@@ -3095,8 +3099,7 @@ namespace CodeSnip
 						switch (choice)
 						{
 							case Msg.EndChoices.MSG_RESTART :
-								Application.Exit();
-								Application.Run(new MainFrm());
+								Restart();
 								break;
 							case Msg.EndChoices.MSG_SUPPORT :
 								System.Diagnostics.Process.Start("http://www.brightline.example/support.htm");
@@ -3215,8 +3218,7 @@ namespace CodeSnip
 					switch (choice)
 					{
 						case Msg.EndChoices.MSG_RESTART :
-							Application.Exit();
-							Application.Run(new MainFrm());
+							Restart();
 							break;
 						case Msg.EndChoices.MSG_SUPPORT :
 							System.Diagnostics.Process.Start("http://www.brightline.example/support.htm");
@@ -3291,10 +3293,15 @@ namespace CodeSnip
 			try
 			{
 				STreeNode sNode = (STreeNode)e.Item;
+				TreeNodeCollection owner = sNode.Parent != null ? sNode.Parent.Nodes : treeView1.Nodes;
+				int index = sNode.Index;
 				// The node is detached from its parent before the drag starts, so the drop inserts
-				// the same object rather than a second one.
+				// the same object rather than a second one. A drag that ends on no snippet, or is
+				// cancelled, puts it back where it was.
 				sNode.Remove();
 				treeView1.DoDragDrop(sNode,DragDropEffects.All);
+				if (sNode.TreeView == null)
+					owner.Insert(index, sNode);
 			}
 			catch (Exception)
 			{
@@ -3343,8 +3350,7 @@ namespace CodeSnip
 					switch (choice)
 					{
 						case Msg.EndChoices.MSG_RESTART :
-							Application.Exit();
-							Application.Run(new MainFrm());
+							Restart();
 							break;
 						case Msg.EndChoices.MSG_SUPPORT :
 							System.Diagnostics.Process.Start("http://www.brightline.example/support.htm");
@@ -3390,8 +3396,7 @@ namespace CodeSnip
 					switch (choice)
 					{
 						case Msg.EndChoices.MSG_RESTART :
-							Application.Exit();
-							Application.Run(new MainFrm());
+							Restart();
 							break;
 						case Msg.EndChoices.MSG_SUPPORT :
 							System.Diagnostics.Process.Start("http://www.brightline.example/support.htm");
@@ -3428,8 +3433,7 @@ namespace CodeSnip
 					switch (choice)
 					{
 						case Msg.EndChoices.MSG_RESTART :
-							Application.Exit();
-							Application.Run(new MainFrm());
+							Restart();
 							break;
 						case Msg.EndChoices.MSG_SUPPORT :
 							System.Diagnostics.Process.Start("http://www.brightline.example/support.htm");
@@ -3473,8 +3477,7 @@ namespace CodeSnip
 					switch (choice)
 					{
 						case Msg.EndChoices.MSG_RESTART :
-							Application.Exit();
-							Application.Run(new MainFrm());
+							Restart();
 							break;
 						case Msg.EndChoices.MSG_SUPPORT :
 							System.Diagnostics.Process.Start("http://www.brightline.example/support.htm");
@@ -3604,8 +3607,7 @@ namespace CodeSnip
 					switch (choice)
 					{
 						case Msg.EndChoices.MSG_RESTART :
-							Application.Exit();
-							Application.Run(new MainFrm());
+							Restart();
 							break;
 						case Msg.EndChoices.MSG_SUPPORT :
 							System.Diagnostics.Process.Start("http://www.brightline.example/support.htm");

@@ -139,6 +139,8 @@ namespace CodeSnip.Tests
 		[Fact]
 		public void DropMakesTheSnippetAChildAndSaveKeepsIt()
 		{
+			ui.Drag("B", null);
+			Assert.Equal("A", ui.Node("B").Parent.Text);
 			ui.Drag("D", "A");
 			Assert.Equal("A", ui.Node("D").Parent.Text);
 			ui.Click("menuItemSave_Click");

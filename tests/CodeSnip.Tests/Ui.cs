@@ -135,13 +135,15 @@ namespace CodeSnip.Tests
 		}
 
 		/// <summary>
-		/// Drags one node of the tree onto another with the mouse (xdotool), pumping the form's
-		/// messages until the drop is done.
+		/// Drags one node of the tree onto another, or with to null onto the empty space below it,
+		/// with the mouse (xdotool), pumping the form's messages until the drop is done.
 		/// </summary>
 		public void Drag(string from, string to)
 		{
-			Point a = Tree.PointToScreen(Middle(Node(from).Bounds)), b = Tree.PointToScreen(Middle(Node(to).Bounds));
-			StringBuilder moves = new StringBuilder("mousemove " + a.X + " " + a.Y + " mousedown 1 sleep 0.3");
+			Point a = Tree.PointToScreen(Middle(Node(from).Bounds));
+			Point b = to == null ? new Point(a.X, a.Y + 200) : Tree.PointToScreen(Middle(Node(to).Bounds));
+			// The tree starts a drag with the node under the first move past 3 pixels, so that move is kept short.
+			StringBuilder moves = new StringBuilder("mousemove " + a.X + " " + a.Y + " mousedown 1 sleep 0.3 mousemove " + (a.X + 1) + " " + (a.Y + 3) + " sleep 0.15");
 			for (int i = 1; i <= 8; i++)
 				moves.Append(" mousemove " + (a.X + (b.X - a.X) * i / 8) + " " + (a.Y + (b.Y - a.Y) * i / 8) + " sleep 0.15");
 			moves.Append(" mouseup 1 sleep 0.5");
