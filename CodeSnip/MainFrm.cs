@@ -22,12 +22,6 @@ namespace CodeSnip
 		const int SHOW_REPO = 5;
 		const int COPY_SNIPPET = 6;
         
-        /// <summary>
-        /// Besides naming modes, PASTE_SNIPPET, END_PASTE, UPLOAD_REPO and UPDATED_SNIPPET are used
-        /// as indexes into toolBar1.Buttons, and that count includes separators. Index 10 is New
-        /// Snippet, 11 Copy, 12 Paste and 13 Edit. Changing any of these values changes which
-        /// toolbar button ResetFields enables or disables.
-        /// </summary>
         const int PASTE_SNIPPET = 12;
         const int END_PASTE = 13;
 
@@ -2388,9 +2382,9 @@ namespace CodeSnip
 					lblFind.Hide();
 					txtFind.Hide();
 
-					// PASTE_SNIPPET is 12, the Paste Snippet button's position in toolBar1.Buttons
-					// once separators are counted. It is not the button's Tag, which is "11".
-					toolBar1.Buttons[PASTE_SNIPPET].Enabled = false;
+					// 12 is the Paste Snippet button's position in toolBar1.Buttons once
+					// separators are counted. It is not the button's Tag, which is "11".
+					toolBar1.Buttons[12].Enabled = false;
 					break;
 				case VIEW_SNIPPET:
 					mode = VIEW_SNIPPET;		
@@ -2403,9 +2397,9 @@ namespace CodeSnip
 					
 					// These indexes are positions in toolBar1.Buttons: 1 Open, 2 Load, 3 Save, 4
 					// Delete Repository, 5 a separator, 6 Download, 7 Upload, 8 Send and 9 a
-					// separator. The named constants cover 10 to 13, then come 14 Delete Snippet,
-					// 15 Export, 16 Import, 17 Find and 18 a separator. Buttons 0 (New Repository)
-					// and 19 (Exit) are never disabled.
+					// separator, 10 New Snippet, 11 Copy, 12 Paste, 13 Edit, 14 Delete Snippet, 15
+					// Export, 16 Import, 17 Find and 18 a separator. Buttons 0 (New Repository) and
+					// 19 (Exit) are never disabled.
 					toolBar1.Buttons[1].Enabled = true;
 					toolBar1.Buttons[2].Enabled = true;
 					toolBar1.Buttons[3].Enabled = true;
@@ -2415,10 +2409,10 @@ namespace CodeSnip
 					toolBar1.Buttons[7].Enabled = true;
 					toolBar1.Buttons[8].Enabled = true;
 					toolBar1.Buttons[9].Enabled = true;
-					toolBar1.Buttons[UPLOAD_REPO].Enabled = true;
-					toolBar1.Buttons[UPDATED_SNIPPET].Enabled = false;
-					toolBar1.Buttons[PASTE_SNIPPET].Enabled = false;
-					toolBar1.Buttons[END_PASTE].Enabled = false;
+					toolBar1.Buttons[10].Enabled = true;
+					toolBar1.Buttons[11].Enabled = false;
+					toolBar1.Buttons[12].Enabled = false;
+					toolBar1.Buttons[13].Enabled = false;
 					toolBar1.Buttons[14].Enabled = false;
 					toolBar1.Buttons[15].Enabled = false;
 					toolBar1.Buttons[16].Enabled = true;
@@ -2439,9 +2433,9 @@ namespace CodeSnip
 							menuItemExportSnipp.Enabled = true;
 							menuItemFindSnipp.Enabled = true;
 
-							toolBar1.Buttons[UPDATED_SNIPPET].Enabled = true;
-							toolBar1.Buttons[PASTE_SNIPPET].Enabled = false;
-							toolBar1.Buttons[END_PASTE].Enabled = true;
+							toolBar1.Buttons[11].Enabled = true;
+							toolBar1.Buttons[12].Enabled = false;
+							toolBar1.Buttons[13].Enabled = true;
 							toolBar1.Buttons[14].Enabled = true;
 							toolBar1.Buttons[15].Enabled = true;
 							toolBar1.Buttons[16].Enabled = true;
@@ -2462,9 +2456,9 @@ namespace CodeSnip
 							menuItemExportSnipp.Enabled = false;
 							menuItemFindSnipp.Enabled = false;
 
-							toolBar1.Buttons[UPDATED_SNIPPET].Enabled = false;
-							toolBar1.Buttons[PASTE_SNIPPET].Enabled = false;
-							toolBar1.Buttons[END_PASTE].Enabled = false;
+							toolBar1.Buttons[11].Enabled = false;
+							toolBar1.Buttons[12].Enabled = false;
+							toolBar1.Buttons[13].Enabled = false;
 							toolBar1.Buttons[14].Enabled = false;
 							toolBar1.Buttons[15].Enabled = false;
 							toolBar1.Buttons[16].Enabled = false;
@@ -2483,9 +2477,9 @@ namespace CodeSnip
 						menuItemImportSnipp.Enabled = false;
 						menuItemExportSnipp.Enabled = false;
 						menuItemFindSnipp.Enabled = false;
-						toolBar1.Buttons[UPDATED_SNIPPET].Enabled = false;
-						toolBar1.Buttons[PASTE_SNIPPET].Enabled = false;
-						toolBar1.Buttons[END_PASTE].Enabled = false;
+						toolBar1.Buttons[11].Enabled = false;
+						toolBar1.Buttons[12].Enabled = false;
+						toolBar1.Buttons[13].Enabled = false;
 						toolBar1.Buttons[14].Enabled = false;
 						toolBar1.Buttons[15].Enabled = false;
 						btnLoadFile.Enabled = false;
@@ -2583,10 +2577,10 @@ namespace CodeSnip
 					toolBar1.Buttons[7].Enabled = true;
 					toolBar1.Buttons[8].Enabled = true;
 					toolBar1.Buttons[9].Enabled = true;
-					toolBar1.Buttons[UPLOAD_REPO].Enabled = true;
-					toolBar1.Buttons[UPDATED_SNIPPET].Enabled = false;
-					toolBar1.Buttons[PASTE_SNIPPET].Enabled = false;
-					toolBar1.Buttons[END_PASTE].Enabled = false;
+					toolBar1.Buttons[10].Enabled = true;
+					toolBar1.Buttons[11].Enabled = false;
+					toolBar1.Buttons[12].Enabled = false;
+					toolBar1.Buttons[13].Enabled = false;
 					toolBar1.Buttons[14].Enabled = false;
 					toolBar1.Buttons[15].Enabled = false;
 					toolBar1.Buttons[16].Enabled = true;
@@ -2605,9 +2599,9 @@ namespace CodeSnip
 							menuItemExportSnipp.Enabled = true;
 							menuItemFindSnipp.Enabled = true;
 
-							toolBar1.Buttons[UPDATED_SNIPPET].Enabled = true;
-							toolBar1.Buttons[PASTE_SNIPPET].Enabled = false;
-							toolBar1.Buttons[END_PASTE].Enabled = true;
+							toolBar1.Buttons[11].Enabled = true;
+							toolBar1.Buttons[12].Enabled = false;
+							toolBar1.Buttons[13].Enabled = true;
 							toolBar1.Buttons[14].Enabled = true;
 							toolBar1.Buttons[15].Enabled = true;
 							toolBar1.Buttons[17].Enabled = true;
@@ -2626,9 +2620,9 @@ namespace CodeSnip
 							menuItemExportSnipp.Enabled = false;
 							menuItemFindSnipp.Enabled = false;
 
-							toolBar1.Buttons[UPDATED_SNIPPET].Enabled = false;
-							toolBar1.Buttons[PASTE_SNIPPET].Enabled = false;										
-							toolBar1.Buttons[END_PASTE].Enabled = false;
+							toolBar1.Buttons[11].Enabled = false;
+							toolBar1.Buttons[12].Enabled = false;										
+							toolBar1.Buttons[13].Enabled = false;
 							toolBar1.Buttons[14].Enabled = false;
 							toolBar1.Buttons[15].Enabled = false;
 							btnLoadFile.Enabled = false;
@@ -2646,9 +2640,9 @@ namespace CodeSnip
 						menuItemExportSnipp.Enabled = false;
 						menuItemFindSnipp.Enabled = false;
 						
-						toolBar1.Buttons[UPDATED_SNIPPET].Enabled = false;
-						toolBar1.Buttons[PASTE_SNIPPET].Enabled = false;
-						toolBar1.Buttons[END_PASTE].Enabled = false;
+						toolBar1.Buttons[11].Enabled = false;
+						toolBar1.Buttons[12].Enabled = false;
+						toolBar1.Buttons[13].Enabled = false;
 						toolBar1.Buttons[14].Enabled = false;
 						toolBar1.Buttons[15].Enabled = false;
 						btnLoadFile.Enabled = false;
@@ -2754,10 +2748,10 @@ namespace CodeSnip
 					toolBar1.Buttons[7].Enabled = false;
 					toolBar1.Buttons[8].Enabled = false;
 					toolBar1.Buttons[9].Enabled = false;
-					toolBar1.Buttons[UPLOAD_REPO].Enabled = false;
-					toolBar1.Buttons[UPDATED_SNIPPET].Enabled = false;
-					toolBar1.Buttons[PASTE_SNIPPET].Enabled = false;
-					toolBar1.Buttons[END_PASTE].Enabled = false;
+					toolBar1.Buttons[10].Enabled = false;
+					toolBar1.Buttons[11].Enabled = false;
+					toolBar1.Buttons[12].Enabled = false;
+					toolBar1.Buttons[13].Enabled = false;
 					toolBar1.Buttons[14].Enabled = false;
 					toolBar1.Buttons[15].Enabled = false;
 					toolBar1.Buttons[16].Enabled = false;
@@ -2852,10 +2846,10 @@ namespace CodeSnip
 					toolBar1.Buttons[7].Enabled = false;
 					toolBar1.Buttons[8].Enabled = false;
 					toolBar1.Buttons[9].Enabled = false;
-					toolBar1.Buttons[UPLOAD_REPO].Enabled = false;
-					toolBar1.Buttons[UPDATED_SNIPPET].Enabled = false;
-					toolBar1.Buttons[PASTE_SNIPPET].Enabled = false;
-					toolBar1.Buttons[END_PASTE].Enabled = false;
+					toolBar1.Buttons[10].Enabled = false;
+					toolBar1.Buttons[11].Enabled = false;
+					toolBar1.Buttons[12].Enabled = false;
+					toolBar1.Buttons[13].Enabled = false;
 					toolBar1.Buttons[14].Enabled = false;
 					toolBar1.Buttons[15].Enabled = false;
 					toolBar1.Buttons[16].Enabled = false;
@@ -3526,11 +3520,11 @@ namespace CodeSnip
 					this.menuItemCopySnipp_Click(sender,EventArgs.Empty);
 					// Index 12 is the Paste Snippet button, enabled once something has been
 					// copied.
-					this.toolBar1.Buttons[PASTE_SNIPPET].Enabled = true;
+					this.toolBar1.Buttons[12].Enabled = true;
 					break;
 				case "11":
 					this.menuItemPasteSnip_Click(sender,EventArgs.Empty);
-					this.toolBar1.Buttons[PASTE_SNIPPET].Enabled = false;
+					this.toolBar1.Buttons[12].Enabled = false;
 					break;
 				case "12":
 					this.menuItemUpdateSnipp_Click(sender,EventArgs.Empty);
