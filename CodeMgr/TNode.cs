@@ -185,7 +185,7 @@ namespace CodeMgr
 		}
 		public int getNodeIDInt()
 		{
-			return  Convert.ToInt32(nodeID);
+			return this.nodeID;
 		}
 			
 		public void setNodeID(int argNodeID)
@@ -258,7 +258,6 @@ namespace CodeMgr
 		/// </summary>
 		public int Load(int argID, string filePath, string repoSchema)
 		{
-			TNode t = new TNode();
 			int err = -1;
 
 			XmlDataDocument doc = new XmlDataDocument(); 

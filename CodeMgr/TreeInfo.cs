@@ -41,7 +41,7 @@ namespace CodeMgr
 		}
 		public int getParentIDInt()
 		{
-			return  Convert.ToInt32(parentID);
+			return this.parentID;
 		}
 
 		public void setHasChildren(bool argHasChildren)

@@ -256,13 +256,11 @@ namespace CodeSnip
 			treeView1.Nodes.Add(newTNode);
 			newTNode = null;
 
-			// Next Phase - expanding the child nodes.
 			for (int i=0;i<nodes.Count;i++)
 			{
-				if ((int)((TNode)nodes[i]).getTreeInfo().getParentID() == 0)
+				if (((TNode)nodes[i]).getTreeInfo().getParentID() == 0)
 				{
-					STreeNode objSNode = null;
-					objSNode = new STreeNode();
+					STreeNode objSNode = new STreeNode();
 					objSNode.sNode = (TNode)nodes[i];
 					objSNode.Text = ((TNode)nodes[i]).getInfo().getTitle();
 					// Children are looked up only when the HasChildren flag is set. A node without
@@ -379,11 +377,9 @@ namespace CodeSnip
 			}
 			try
 			{
-				STreeNode objSNode = new STreeNode();
-				if (treeView1.SelectedNode.GetType() == objSNode.GetType())
+				if (treeView1.SelectedNode.GetType() == typeof(STreeNode))
 				{
-					TNode objTNode = new TNode();
-					objTNode = ((STreeNode)treeView1.SelectedNode).sNode;
+					TNode objTNode = ((STreeNode)treeView1.SelectedNode).sNode;
 
 					txtAuthor.Text = objTNode.getInfo().getAuthor();
 					txtTitle.Text = objTNode.getInfo().getTitle();
@@ -393,7 +389,6 @@ namespace CodeSnip
 					txtDate.Text = objTNode.getInfo().getTimeStamp();
 					objTNode = null;
 				}
-				objSNode = null;
 			}
 			catch (Exception e)
 			{
@@ -1739,14 +1734,12 @@ namespace CodeSnip
 				// new IDs.
 				if (srcNode != null)
 				{
-					STreeNode newTreeNode = new STreeNode();
 					// The type check matches STreeNode exactly, so only STreeNode selections can
 					// receive the paste. Selecting any other node does nothing and mode stays
 					// END_PASTE.
-					if (newTreeNode.GetType() == treeView1.SelectedNode.GetType())
+					if (treeView1.SelectedNode.GetType() == typeof(STreeNode))
 					{
-						STreeNode selTreeNode = new STreeNode();
-						selTreeNode = (STreeNode) treeView1.SelectedNode;
+						STreeNode selTreeNode = (STreeNode) treeView1.SelectedNode;
 						int pID = 0;
 						// The copied snippet is saved as a new node under the selected one.
 						// SaveNew returns its new ID, which becomes the parent ID of each copied
@@ -1766,7 +1759,6 @@ namespace CodeSnip
 						ResetDebugLabel();
 						mode = VIEW_SNIPPET;
 					}
-					newTreeNode = null;
 				}
 			}
 			else	//we are displaying a logged repo
@@ -1777,10 +1769,9 @@ namespace CodeSnip
 				// it. An STreeNode without a stored snippet is left as it is.
 				try
 				{
-					STreeNode cTNode = new STreeNode();
 					if (treeView1.SelectedNode != null)
 					{
-						if (treeView1.SelectedNode.GetType() == cTNode.GetType())
+						if (treeView1.SelectedNode.GetType() == typeof(STreeNode))
 						{
 							if (((STreeNode)treeView1.SelectedNode).sNode != null)
 							{
@@ -1925,8 +1916,7 @@ namespace CodeSnip
 			else if (mode == EDIT_SNIPPET)
 			{
 				statusBar.ShowPanels = false;
-				STreeNode objSTNode = new STreeNode();
-				objSTNode = (STreeNode)treeView1.SelectedNode;
+				STreeNode objSTNode = (STreeNode)treeView1.SelectedNode;
 				if (txtTitle.Text.Length == 0)
 				{
 					MessageBox.Show("Empty Title Field");			return;
@@ -2261,23 +2251,21 @@ namespace CodeSnip
         /// </summary>
         bool FindMatch(STreeNode match, STreeNode source)
         {
-            bool retVal = false;
             treeView1.CollapseAll();
-            if (((TNode) match.sNode).getInfo().Equals(((TNode) source.sNode).getInfo()))
+            if (match.sNode.getInfo().Equals(source.sNode.getInfo()))
             {
                 match.Expand();
                 treeView1.SelectedNode = match;
-                retVal = true;
-                return retVal;
+                return true;
             }
             foreach (STreeNode t in match.Nodes)
             {
                 if (FindMatch(t, source))
                 {
-                    return (retVal = true);
+                    return true;
                 }
             }
-            return retVal;
+            return false;
         }
         
 		/// <summary>
@@ -3021,7 +3009,6 @@ namespace CodeSnip
 		{
 			// Copy keeps a reference to the selected tree node, not a copy of it. If the selected
 			// node is not an STreeNode, the cast throws.
-			srcNode = new STreeNode();
 			srcNode = (STreeNode) treeView1.SelectedNode;
 			srcFile = repoName;
 			menuItemPasteSnip.Enabled = true;
@@ -3224,7 +3211,7 @@ namespace CodeSnip
 
 		private void menuItemDownload_Click(object sender, System.EventArgs e)
 		{
-			mode = mode = DOWNLOAD_REPO;
+			mode = DOWNLOAD_REPO;
 			ResetFields(DOWNLOAD_REPO);
 			ResetDebugLabel();
 		}
@@ -3309,11 +3296,10 @@ namespace CodeSnip
 
 		private void treeView1_DragDrop(object sender, System.Windows.Forms.DragEventArgs e)
 		{
-			STreeNode sNode = new STreeNode();
 			DataObject drgData = (DataObject) e.Data;
 			// Objects passed straight to DoDragDrop are stored under their full type name, so this
 			// key must follow STreeNode's namespace and class name.
-			sNode = (STreeNode) drgData.GetData("CodeSnip.STreeNode");
+			STreeNode sNode = (STreeNode) drgData.GetData("CodeSnip.STreeNode");
 
 			Point p = new Point();
 			p.X = e.X;
