@@ -134,11 +134,11 @@ namespace CodeSnip
 		private System.Windows.Forms.ToolBarButton toolBarButton21;
 		private Dacris.NETXP.Controls.XPButton btnCollapse;
 		private Dacris.NETXP.Controls.XPButton btnExpand;
-		private Dacris.NETXP.Controls.XPButton btnCheck;
+		private Dacris.NETXP.Controls.XPButton btnClear;
 		private System.Windows.Forms.Panel panel1;
-		private System.Windows.Forms.MenuItem menuItem4;
-		private System.Windows.Forms.MenuItem menuItem5;
-		private System.Windows.Forms.MenuItem menuItem8;
+		private System.Windows.Forms.MenuItem menuItemOnline;
+		private System.Windows.Forms.MenuItem menuItemWebsite;
+		private System.Windows.Forms.MenuItem menuItemBrightline;
 		private Dacris.NETXP.Controls.Rebar rebarWrapper1;
 		private Dacris.NETXP.Controls.RebarBand bandWrapper1;
 		/// <summary>
@@ -484,9 +484,9 @@ namespace CodeSnip
 			this.menuItemSend = new System.Windows.Forms.MenuItem();
 			this.menuItem10 = new System.Windows.Forms.MenuItem();
 			this.menuItemExit = new System.Windows.Forms.MenuItem();
-			this.menuItem4 = new System.Windows.Forms.MenuItem();
-			this.menuItem5 = new System.Windows.Forms.MenuItem();
-			this.menuItem8 = new System.Windows.Forms.MenuItem();
+			this.menuItemOnline = new System.Windows.Forms.MenuItem();
+			this.menuItemWebsite = new System.Windows.Forms.MenuItem();
+			this.menuItemBrightline = new System.Windows.Forms.MenuItem();
 			this.menuItemHelp = new System.Windows.Forms.MenuItem();
 			this.menuItemHelpContents = new System.Windows.Forms.MenuItem();
 			this.menuItem3 = new System.Windows.Forms.MenuItem();
@@ -494,7 +494,7 @@ namespace CodeSnip
 			this.statusBar = new System.Windows.Forms.StatusBar();
 			this.groupBoxTree = new System.Windows.Forms.GroupBox();
 			this.panel1 = new System.Windows.Forms.Panel();
-			this.btnCheck = new Dacris.NETXP.Controls.XPButton();
+			this.btnClear = new Dacris.NETXP.Controls.XPButton();
 			this.btnExpand = new Dacris.NETXP.Controls.XPButton();
 			this.btnCollapse = new Dacris.NETXP.Controls.XPButton();
 			this.splitter1 = new System.Windows.Forms.Splitter();
@@ -944,7 +944,7 @@ namespace CodeSnip
 			this.mainMenuRepo.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
 																						 this.menuItemRepo,
 																						 this.menuItemSnipp,
-																						 this.menuItem4,
+																						 this.menuItemOnline,
 																						 this.menuItemHelp});
 			// 
 			// menuItemRepo
@@ -1056,25 +1056,25 @@ namespace CodeSnip
 			this.menuItemExit.Text = "E&xit";
 			this.menuItemExit.Click += new System.EventHandler(this.menuItemExit_Click);
 			// 
-			// menuItem4
+			// menuItemOnline
 			// 
-			this.menuItem4.Index = 2;
-			this.menuItem4.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
-																					   this.menuItem5,
-																					   this.menuItem8});
-			this.menuItem4.Text = "&Online";
+			this.menuItemOnline.Index = 2;
+			this.menuItemOnline.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
+																					   this.menuItemWebsite,
+																					   this.menuItemBrightline});
+			this.menuItemOnline.Text = "&Online";
 			// 
-			// menuItem5
+			// menuItemWebsite
 			// 
-			this.menuItem5.Index = 0;
-			this.menuItem5.Text = "&CodeSnip Website";
-			this.menuItem5.Click += new System.EventHandler(this.menuItem5_Click);
+			this.menuItemWebsite.Index = 0;
+			this.menuItemWebsite.Text = "&CodeSnip Website";
+			this.menuItemWebsite.Click += new System.EventHandler(this.menuItemWebsite_Click);
 			// 
-			// menuItem8
+			// menuItemBrightline
 			// 
-			this.menuItem8.Index = 1;
-			this.menuItem8.Text = "&Brightline Works";
-			this.menuItem8.Click += new System.EventHandler(this.menuItem8_Click);
+			this.menuItemBrightline.Index = 1;
+			this.menuItemBrightline.Text = "&Brightline Works";
+			this.menuItemBrightline.Click += new System.EventHandler(this.menuItemBrightline_Click);
 			// 
 			// menuItemHelp
 			// 
@@ -1129,7 +1129,7 @@ namespace CodeSnip
 			// 
 			// panel1
 			// 
-			this.panel1.Controls.Add(this.btnCheck);
+			this.panel1.Controls.Add(this.btnClear);
 			this.panel1.Controls.Add(this.btnExpand);
 			this.panel1.Controls.Add(this.btnCollapse);
 			this.panel1.Dock = System.Windows.Forms.DockStyle.Bottom;
@@ -1138,20 +1138,20 @@ namespace CodeSnip
 			this.panel1.Size = new System.Drawing.Size(154, 23);
 			this.panel1.TabIndex = 103;
 			// 
-			// btnCheck
+			// btnClear
 			// 
-			this.btnCheck.Dock = System.Windows.Forms.DockStyle.Fill;
-			this.btnCheck.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-			this.btnCheck.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
-			this.btnCheck.ImageIndex = 4;
-			this.btnCheck.ImageList = this.imageListTBSML;
-			this.btnCheck.IsToolbarBtn = false;
-			this.btnCheck.Location = new System.Drawing.Point(96, 0);
-			this.btnCheck.Name = "btnCheck";
-			this.btnCheck.Size = new System.Drawing.Size(58, 23);
-			this.btnCheck.TabIndex = 102;
-			this.btnCheck.Text = "Clear";
-			this.btnCheck.Click += new System.EventHandler(this.btnCheck_Click);
+			this.btnClear.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.btnClear.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+			this.btnClear.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
+			this.btnClear.ImageIndex = 4;
+			this.btnClear.ImageList = this.imageListTBSML;
+			this.btnClear.IsToolbarBtn = false;
+			this.btnClear.Location = new System.Drawing.Point(96, 0);
+			this.btnClear.Name = "btnClear";
+			this.btnClear.Size = new System.Drawing.Size(58, 23);
+			this.btnClear.TabIndex = 102;
+			this.btnClear.Text = "Clear";
+			this.btnClear.Click += new System.EventHandler(this.btnClear_Click);
 			// 
 			// btnExpand
 			// 
@@ -1166,7 +1166,7 @@ namespace CodeSnip
 			this.btnExpand.Size = new System.Drawing.Size(48, 23);
 			this.btnExpand.TabIndex = 101;
 			this.btnExpand.Text = "All";
-			this.btnExpand.Click += new System.EventHandler(this.btnExpand_Click_1);
+			this.btnExpand.Click += new System.EventHandler(this.btnExpand_Click);
 			// 
 			// btnCollapse
 			// 
@@ -1181,7 +1181,7 @@ namespace CodeSnip
 			this.btnCollapse.Size = new System.Drawing.Size(48, 23);
 			this.btnCollapse.TabIndex = 100;
 			this.btnCollapse.Text = "All";
-			this.btnCollapse.Click += new System.EventHandler(this.btnCollapse_Click_1);
+			this.btnCollapse.Click += new System.EventHandler(this.btnCollapse_Click);
 			// 
 			// splitter1
 			// 
@@ -3622,32 +3622,10 @@ namespace CodeSnip
 			try
 			{
 				treeView1.CollapseAll();
-			}
-			catch (Exception)
-			{
-			}
-		}
-
-		private void btnExpand_Click(object sender, System.EventArgs e)
-		{
-			try
-			{
-				treeView1.ExpandAll();
-			}
-			catch (Exception)
-			{
-			}
-		}
-
-		private void btnCollapse_Click_1(object sender, System.EventArgs e)
-		{
-			try
-			{
-				treeView1.CollapseAll();
 			}catch (Exception){}
 		}
 
-		private void btnExpand_Click_1(object sender, System.EventArgs e)
+		private void btnExpand_Click(object sender, System.EventArgs e)
 		{
 			try
 			{
@@ -3659,7 +3637,7 @@ namespace CodeSnip
 			}
 		}
 
-		private void btnCheck_Click(object sender, System.EventArgs e)
+		private void btnClear_Click(object sender, System.EventArgs e)
 		{
 			try
 			{
@@ -3693,12 +3671,12 @@ namespace CodeSnip
 			txtCode.Text = e.Data.GetData(DataFormats.Text).ToString();
 		}
 
-		private void menuItem5_Click(object sender, System.EventArgs e)
+		private void menuItemWebsite_Click(object sender, System.EventArgs e)
 		{
 			System.Diagnostics.Process.Start("http://www.brightline.example/codesnip");
 		}
 
-		private void menuItem8_Click(object sender, System.EventArgs e)
+		private void menuItemBrightline_Click(object sender, System.EventArgs e)
 		{
 			System.Diagnostics.Process.Start("http://www.brightline.example");
 		}

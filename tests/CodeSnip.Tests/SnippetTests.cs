@@ -169,7 +169,7 @@ namespace CodeSnip.Tests
 			Assert.Equal(new[] { "Found 1 match" }, Ui.Answering(() => ui.Click("btnSave_Click"), DialogResult.OK));
 			Assert.Equal(3, ui.Node("C").ImageIndex);
 			Assert.Same(ui.Node("C"), ui.Tree.SelectedNode);
-			ui.Click("btnCheck_Click");
+			ui.Click("btnClear_Click");
 			Assert.Equal(ui.Node("D").ImageIndex, ui.Node("C").ImageIndex);
 			ui.Click("menuItemFindSnipp_Click");
 			ui.Type("txtDescription", "about");
@@ -219,9 +219,9 @@ namespace CodeSnip.Tests
 		[Fact]
 		public void AllButtonsCollapseAndExpandTheTree()
 		{
-			ui.Click("btnCollapse_Click_1");
+			ui.Click("btnCollapse_Click");
 			Assert.DoesNotContain(Ui.Flat(ui.Tree.Nodes), n => n.Nodes.Count > 0 && n.IsExpanded);
-			ui.Click("btnExpand_Click_1");
+			ui.Click("btnExpand_Click");
 			Assert.All(Ui.Flat(ui.Tree.Nodes).Where(n => n.Nodes.Count > 0), n => Assert.True(n.IsExpanded));
 		}
 
