@@ -169,7 +169,6 @@ namespace CodeMgr
 		
 		public void remEntry(string argEntry)
 		{
-			int index;
 			Directory.SetCurrentDirectory(Application.StartupPath);
 			string path = Environment.CurrentDirectory + "\\" + FILE_NAME;
 			string line = null;
@@ -193,7 +192,7 @@ namespace CodeMgr
 				{
 					// A line is kept when the entry is missing from it; an empty entry, found in
 					// every line, drops none.
-					if((index = line.IndexOf(argEntry)) < 0 || argEntry.Length == 0)
+					if(line.IndexOf(argEntry) < 0 || argEntry.Length == 0)
 					{
 						options.Add(line);
 					}
