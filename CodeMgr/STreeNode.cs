@@ -13,24 +13,24 @@ namespace CodeMgr {
 		/// Sets the image indexes on every node in this subtree whose Info equals the given node's,
 		/// and expands the match's parent so it becomes visible.
 		/// </summary>
-		public void MarkMatches(TNode node, int n, int m) {
+		public void MarkMatches(TNode node, int selectedImageIndex, int imageIndex) {
 			if(sNode.getInfo().Equals(node.getInfo())) {
-				SelectedImageIndex = n;
-				ImageIndex = m;
+				SelectedImageIndex = selectedImageIndex;
+				ImageIndex = imageIndex;
 				// A root node has no parent to expand.
 				if(Parent != null)
 					Parent.Expand();
 			}
 			foreach(STreeNode x in Nodes) {
-				x.MarkMatches(node, n, m);
+				x.MarkMatches(node, selectedImageIndex, imageIndex);
 			}
 		}
 		
-		public void ResetImgIndex(int n, int m) {
-			SelectedImageIndex = n;
-			ImageIndex = m;
+		public void ResetImgIndex(int selectedImageIndex, int imageIndex) {
+			SelectedImageIndex = selectedImageIndex;
+			ImageIndex = imageIndex;
 			foreach(STreeNode x in Nodes) {
-				x.ResetImgIndex(n, m);
+				x.ResetImgIndex(selectedImageIndex, imageIndex);
 			}
 		}
 	}

@@ -1961,7 +1961,7 @@ namespace CodeSnip
 			else if (mode == FIND_SNIPPET)
 			{
 				// Marks left by an earlier search are cleared first. Indexes 2 and 1 are the
-				// normal image and selected image, while FilterTree marks matches with 3.
+				// selected image and normal image, while FilterTree marks matches with 3.
 				try
 				{
 					foreach (STreeNode tNode in treeView1.Nodes)

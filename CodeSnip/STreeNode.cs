@@ -15,12 +15,12 @@ namespace CodeSnip
             this.sNode = new TNode();
         }
 
-        public void MarkMatches(TNode node, int n, int m)
+        public void MarkMatches(TNode node, int selectedImageIndex, int imageIndex)
         {
             if (this.sNode.getInfo().Equals(node.getInfo()))
             {
-                this.SelectedImageIndex = n;
-                this.ImageIndex = m;
+                this.SelectedImageIndex = selectedImageIndex;
+                this.ImageIndex = imageIndex;
                 // Expanding the parent makes a matched entry visible; a root-level match has no
                 // parent to expand.
                 if (this.Parent != null)
@@ -30,7 +30,7 @@ namespace CodeSnip
             // Recurses into every child, so matches deeper in the branch are marked too; the cast
             // assumes every child is an STreeNode.
             foreach (STreeNode cNode in this.Nodes)
-                cNode.MarkMatches(node, n, m);
+                cNode.MarkMatches(node, selectedImageIndex, imageIndex);
 
             return;
         }
@@ -39,13 +39,13 @@ namespace CodeSnip
         /// <summary>
         /// Applies the same two icon indexes to this entry and its whole branch.
         /// </summary>
-        public void ResetImgIndex(int n, int m)
+        public void ResetImgIndex(int selectedImageIndex, int imageIndex)
         {
-            this.SelectedImageIndex = n;
-            this.ImageIndex = m;
+            this.SelectedImageIndex = selectedImageIndex;
+            this.ImageIndex = imageIndex;
 
             foreach (STreeNode cNode in this.Nodes)
-                cNode.ResetImgIndex(n, m);
+                cNode.ResetImgIndex(selectedImageIndex, imageIndex);
 
             return;
         }
